@@ -1,4 +1,3 @@
-using com.seltenex.UI.Services.Messaging;
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
 using Microsoft.AspNetCore.Components.Web;
@@ -13,7 +12,7 @@ namespace com.seltenex.UI.Components
     /// Icon button that shows and flips the stored light/dark preference. The theme itself is
     /// applied by the imported script.
     /// </summary>
-    public class DarkModeToggle : LORLELIXBaseComponent
+    public class DarkModeToggle : LORLELIXBaseComponent, IAsyncDisposable
     {
         [Inject]
         private IConfiguration Config { get; set; } = default!;

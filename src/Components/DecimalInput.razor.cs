@@ -11,7 +11,7 @@ namespace com.seltenex.UI.Components
     /// Text input holding a culture-formatted decimal. The formatting culture comes from
     /// GroupSeparator: "." means de-DE and "," means en-US.
     /// </summary>
-    public class DecimalInput : LORLELIXBaseComponent
+    public class DecimalInput : LORLELIXBaseComponent, IAsyncDisposable
     { 
         [Inject]
         private IConfiguration Config { get; set; } = default!;

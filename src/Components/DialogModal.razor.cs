@@ -1,6 +1,5 @@
 using Microsoft.AspNetCore.Components;
 using Microsoft.AspNetCore.Components.Rendering;
-using com.seltenex.UI.Services.Messaging;
 using Microsoft.Extensions.Configuration;
 
 using Radzen;

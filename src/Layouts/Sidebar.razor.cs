@@ -9,7 +9,7 @@ namespace com.seltenex.UI.Layouts
     /// Renders a three-level wrapper around the caller's menu and initializes its script once,
     /// after the first render.
     /// </summary>
-    public class Sidebar : LORLELIXBaseComponent
+    public class Sidebar : LORLELIXBaseComponent, IAsyncDisposable
     { 
         [Inject]
         private IConfiguration Config { get; set; } = default!;
