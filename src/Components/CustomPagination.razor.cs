@@ -69,13 +69,13 @@ namespace com.seltenex.UI.Components
 
         private async Task HandlePageJump(ChangeEventArgs e)
         {
-            // Non-numeric input is ignored; numbers outside 1..PageSize are clamped, with the
-            // upper bound checked first so zero pages yields "0".
+            // Non-numeric input is ignored; numbers outside 1..PageSize are clamped, and with zero
+            // pages to page 1.
             if (int.TryParse(e.Value?.ToString(), out int newIndex))
             {
                 if (newIndex > PageSize)
                 {
-                    CurrentPage = PageSize.ToString();
+                    CurrentPage = Math.Max(PageSize, 1).ToString();
                 }
                 else if (newIndex < 1)
                 {

@@ -104,15 +104,14 @@ namespace com.seltenex.UI.Components
                 );
         }
   
-        public void Close()
+        public async Task Close()
         {
             // Closes the top-most dialog, which may not be the one this component opened.
             Dialog.Close();
 
-            // The callback is started without being awaited, so Close returns before it finishes
-            // and its exceptions are not observed here.
+            // The callback is awaited, so its exceptions reach the caller of Close.
             if(Callback.HasDelegate)
-                Callback.InvokeAsync();
+                await Callback.InvokeAsync();
         }
 
 

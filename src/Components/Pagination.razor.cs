@@ -146,7 +146,7 @@ namespace com.seltenex.UI.Components
                 // with 5 pages jumps to page 5.
                 if (parsedPage > PageSize)
                 {
-                    CurrentPage = PageSize.ToString();
+                    CurrentPage = Math.Max(PageSize, 1).ToString();
                 }
                 else if (parsedPage < 1)
                 {

@@ -1,3 +1,4 @@
+using System.Reflection;
 using Bunit.TestDoubles;
 using com.seltenex.UI.Components.Navigation;
 using Microsoft.AspNetCore.Components;
@@ -23,6 +24,12 @@ namespace com.seltenex.UI.Tests
 
             await cut.InvokeAsync(() => Nav.NavigateTo("/"));
             Assert.Equal(["Inventory"], cut.FindAll("ol.d-md-flex li").Select(li => li.TextContent));
+
+            // Once removed from the page, the component no longer listens to navigation.
+            await DisposeComponentsAsync();
+            var handlers = (Delegate?)typeof(NavigationManager)
+                .GetField("_locationChanged", BindingFlags.Instance | BindingFlags.NonPublic)!.GetValue(Nav);
+            Assert.DoesNotContain(handlers?.GetInvocationList() ?? [], h => h.Target is Breadcrumbs);
         }
 
         [Fact]

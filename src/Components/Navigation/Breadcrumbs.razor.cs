@@ -7,7 +7,7 @@ using Microsoft.AspNetCore.Components.Routing;
 
 namespace com.seltenex.UI.Components.Navigation
 {
-    public class Breadcrumbs : ComponentBase
+    public class Breadcrumbs : ComponentBase, IDisposable
     {
         [Inject]
         private NavigationManager NavManager { get; set; } = default!;
@@ -74,10 +74,14 @@ namespace com.seltenex.UI.Components.Navigation
 
         protected override void OnInitialized()
         {
-            // Each navigation rebuilds the list and re-renders.
-            NavManager.LocationChanged += (_, __) => BuildBreadcrumbs();
+            // Each navigation rebuilds the list and re-renders, until the component is removed.
+            NavManager.LocationChanged += OnLocationChanged;
             BuildBreadcrumbs();
         }
+
+        private void OnLocationChanged(object? sender, LocationChangedEventArgs e) => BuildBreadcrumbs();
+
+        public void Dispose() => NavManager.LocationChanged -= OnLocationChanged;
 
         private void BuildBreadcrumbs()
         {
@@ -96,7 +100,7 @@ namespace com.seltenex.UI.Components.Navigation
 
                 // The URL builds up base-relative paths without a leading slash and skips
                 // parameter parts, so "items/5/edit" yields "items" and "items/edit".
-                if (i == 0)
+                if (url.Length == 0)
                     url += $"{segment}";
                 else
                     url = $"{url}/{segment}";
