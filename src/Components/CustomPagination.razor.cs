@@ -14,7 +14,7 @@ namespace com.seltenex.UI.Components
         /// Total page count, rounded up: 25 items at 10 per page gives 3. Zero items gives 0, and
         /// ItemsPerPage of 0 throws on division.
         /// </summary>
-        private int PageSize => (int)Math.Ceiling((decimal)TotalItems / ItemsPerPage);
+        private int TotalPages => (int)Math.Ceiling((decimal)TotalItems / ItemsPerPage);
 
         private const string PREVIOUS = "previous";
         private const string NEXT = "next";
@@ -35,9 +35,9 @@ namespace com.seltenex.UI.Components
         private bool IsPageNavigationDisabled(string navigation)
         {
             if (navigation.Equals(PREVIOUS)) return CurrentPage.Equals("1");
-            // With zero items PageSize is 0, so "1" never equals it and Next stays enabled, though
+            // With zero items TotalPages is 0, so "1" never equals it and Next stays enabled, though
             // Next itself does nothing then.
-            if (navigation.Equals(NEXT)) return CurrentPage.Equals(PageSize.ToString());
+            if (navigation.Equals(NEXT)) return CurrentPage.Equals(TotalPages.ToString());
             return false;
         }
 
@@ -54,7 +54,7 @@ namespace com.seltenex.UI.Components
         private async Task Next()
         {
             int current = int.Parse(CurrentPage);
-            if (current < PageSize)
+            if (current < TotalPages)
             {
                 CurrentPage = (current + 1).ToString();
                 await ChangePage(int.Parse(CurrentPage));
@@ -69,31 +69,31 @@ namespace com.seltenex.UI.Components
 
         private async Task HandlePageJump(ChangeEventArgs e)
         {
-            // Non-numeric input is ignored; numbers outside 1..PageSize are clamped, and with zero
+            // Non-numeric input is ignored; numbers outside 1..TotalPages are clamped, and with zero
             // pages to page 1.
-            if (int.TryParse(e.Value?.ToString(), out int newIndex))
+            if (int.TryParse(e.Value?.ToString(), out int newPage))
             {
-                if (newIndex > PageSize)
+                if (newPage > TotalPages)
                 {
-                    CurrentPage = Math.Max(PageSize, 1).ToString();
+                    CurrentPage = Math.Max(TotalPages, 1).ToString();
                 }
-                else if (newIndex < 1)
+                else if (newPage < 1)
                 {
                     CurrentPage = "1";
                 }
                 else
                 {
-                    CurrentPage = newIndex.ToString();
+                    CurrentPage = newPage.ToString();
                 }
 
                 await ChangePage(int.Parse(CurrentPage));
             }
         }
 
-        private async Task ChangePage(int newIndex)
+        private async Task ChangePage(int newPage)
         {
             // Converts a 1-based page to a 0-based record index: page 3 at 10 per page gives 20.
-            int newStartIndex = (newIndex - 1) * ItemsPerPage;
+            int newStartIndex = (newPage - 1) * ItemsPerPage;
             await OnPageChanged.InvokeAsync(newStartIndex);
         }
 

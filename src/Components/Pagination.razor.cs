@@ -29,7 +29,7 @@ namespace com.seltenex.UI.Components
         /// Total page count, rounded up so a partial last page counts: 25 items at 10 per page
         /// gives 3. Zero items gives 0, and an ItemsPerPage of zero throws on the division.
         /// </summary>
-        private int PageSize => (int)Math.Ceiling((decimal)TotalItems / ItemsPerPage);
+        private int TotalPages => (int)Math.Ceiling((decimal)TotalItems / ItemsPerPage);
 
         protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
@@ -49,14 +49,14 @@ namespace com.seltenex.UI.Components
 
             builder.OpenComponent<PaginationInput>(10);
             builder.AddComponentParameter(11, "CurrentPage", CurrentPage);
-            builder.AddComponentParameter(12, "PageSize", PageSize);
+            builder.AddComponentParameter(12, "TotalPages", TotalPages);
             builder.AddComponentParameter(13, "OnPageJump", EventCallback.Factory.Create<ChangeEventArgs>(this, HandlePageJump));
             builder.CloseComponent();
 
             builder.OpenElement(14, "li");
             // Next is greyed out on the last page; with zero pages the page text "1" never equals
             // "0", so it stays enabled, though Next itself does nothing.
-            builder.AddAttribute(15, "class", "page-item " + (IsActive(PageSize.ToString()) ? "disabled" : ""));
+            builder.AddAttribute(15, "class", "page-item " + (IsActive(TotalPages.ToString()) ? "disabled" : ""));
             builder.OpenElement(16, "button");
             builder.AddAttribute(17, "type", "button");
             builder.AddAttribute(18, "class", "page-link");
@@ -101,7 +101,7 @@ namespace com.seltenex.UI.Components
             }
             else if (navigation.Equals(NEXT))
             {
-                return CurrentPage.Equals(PageSize.ToString());
+                return CurrentPage.Equals(TotalPages.ToString());
             }
 
             return false;
@@ -124,7 +124,7 @@ namespace com.seltenex.UI.Components
             var currentPageInt = int.Parse(CurrentPage);
             // Stops at the last page; CurrentPage is updated before the parent is told, so the
             // view changes even if the parent does not answer.
-            if (currentPageInt < PageSize)
+            if (currentPageInt < TotalPages)
             {
                 CurrentPage = (currentPageInt + 1).ToString();
                 await ChangePage(int.Parse(CurrentPage));
@@ -142,11 +142,11 @@ namespace com.seltenex.UI.Components
             // Text that does not parse as a whole number leaves the page and the parent untouched.
             if (int.TryParse(e.Value?.ToString(), out int parsedPage))
             {
-                // Out-of-range input is clamped to 1..PageSize rather than ignored, so typing 99
+                // Out-of-range input is clamped to 1..TotalPages rather than ignored, so typing 99
                 // with 5 pages jumps to page 5.
-                if (parsedPage > PageSize)
+                if (parsedPage > TotalPages)
                 {
-                    CurrentPage = Math.Max(PageSize, 1).ToString();
+                    CurrentPage = Math.Max(TotalPages, 1).ToString();
                 }
                 else if (parsedPage < 1)
                 {
@@ -165,9 +165,9 @@ namespace com.seltenex.UI.Components
         /// Converts a one-based page back to a zero-based start index: page 3 at 10 per page
         /// reports 20.
         /// </summary>
-        private async Task ChangePage(int newIndex)
+        private async Task ChangePage(int newPage)
         {
-            var newStartIndex = (newIndex - 1) * ItemsPerPage;
+            var newStartIndex = (newPage - 1) * ItemsPerPage;
             await OnPageChanged.InvokeAsync(newStartIndex);
         }
     }

@@ -4,7 +4,7 @@ using Microsoft.AspNetCore.Components.Rendering;
 namespace com.seltenex.UI.Components
 {
     /// <summary>
-    /// Page number box of the pagers: shows the current page out of PageSize pages and reports
+    /// Page number box of the pagers: shows the current page out of TotalPages and reports
     /// the typed page, which the parent parses and clamps.
     /// </summary>
     public class PaginationInput : ComponentBase
@@ -13,7 +13,7 @@ namespace com.seltenex.UI.Components
         public string CurrentPage { get; set; } = "1";
 
         [Parameter]
-        public int PageSize { get; set; }
+        public int TotalPages { get; set; }
 
         [Parameter]
         public EventCallback<ChangeEventArgs> OnPageJump { get; set; }
@@ -27,11 +27,11 @@ namespace com.seltenex.UI.Components
             builder.AddAttribute(4, "class", "form-control");
             builder.AddAttribute(5, "style", "width: 5rem;");
             builder.AddAttribute(6, "min", 1);
-            builder.AddAttribute(7, "max", PageSize);
+            builder.AddAttribute(7, "max", TotalPages);
             builder.AddAttribute(8, "value", CurrentPage);
             builder.AddAttribute(9, "onchange", OnPageJump);
             builder.CloseElement();
-            builder.AddContent(10, $"/ {PageSize}");
+            builder.AddContent(10, $"/ {TotalPages}");
             builder.CloseElement();
         }
     }
