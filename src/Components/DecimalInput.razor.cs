@@ -138,17 +138,17 @@ namespace com.seltenex.UI.Components
         {
             // An empty string or unparsable text yields 0.
             if (value == string.Empty) return 0;
-            if (decimal.TryParse(value, NumberStyles.Number, cult, out decimal c))
+            if (decimal.TryParse(value, NumberStyles.Number, cult, out decimal parsed))
             {
                 // Clamping happens only when the range is valid. A Max of zero or below disables
                 // the upper clamp, so with the defaults Min = Max = 0 only negatives are raised to
                 // 0.
                 if (Max >= Min)
                 {
-                    if (c > Max && Max > 0m) { c = Max; }
-                    else if (c < Min) { c = Min; }
+                    if (parsed > Max && Max > 0m) { parsed = Max; }
+                    else if (parsed < Min) { parsed = Min; }
                 }
-                return c;
+                return parsed;
             }
             return 0m;
         }

@@ -12,7 +12,7 @@ namespace com.seltenex.UI.Components
     public class UIDateTime : LORLELIXBaseComponent
     {
         [Inject]
-        private IClientContext ccon { get; set; } = default!;
+        private IClientContext ClientContext { get; set; } = default!;
         [Inject]
         private IJSRuntime JS { get; set; } = default!;
 
@@ -44,7 +44,7 @@ namespace com.seltenex.UI.Components
             if (firstRender)
             {
                 // ensure context ready and then compute local time
-                await ccon.EnsureInitializedAsync(JS);
+                await ClientContext.EnsureInitializedAsync(JS);
                 result = this.ToClientTime(DateTimeValue);
                 await InvokeAsync(StateHasChanged);
             }
@@ -57,8 +57,8 @@ namespace com.seltenex.UI.Components
         {
             if (utc == null) return null;
 
-            var tz = ccon.TimeZoneId;
-            var offset = ccon.ClientOffset;
+            var tz = ClientContext.TimeZoneId;
+            var offset = ClientContext.ClientOffset;
 
             // Jika pakai TimeZoneId
             if (tz != null)

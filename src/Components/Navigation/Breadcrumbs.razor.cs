@@ -17,58 +17,58 @@ namespace com.seltenex.UI.Components.Navigation
 
         private List<BreadcrumbSegment> Segments = [];
 
-        protected override void BuildRenderTree(RenderTreeBuilder __builder)
+        protected override void BuildRenderTree(RenderTreeBuilder builder)
         {
-            __builder.OpenElement(0, "nav");
-            __builder.AddAttribute(1, "aria-label", "breadcrumb");
+            builder.OpenElement(0, "nav");
+            builder.AddAttribute(1, "aria-label", "breadcrumb");
 
-            __builder.OpenElement(2, "ol");
+            builder.OpenElement(2, "ol");
             // This list shows from the medium breakpoint up, while the list below shows only the
             // header on smaller screens.
-            __builder.AddAttribute(3, "class", "breadcrumb p-0 m-0 text-uppercase fs-6 d-none d-md-flex");
+            builder.AddAttribute(3, "class", "breadcrumb p-0 m-0 text-uppercase fs-6 d-none d-md-flex");
             for (int i = 0; i < Segments.Count; i++)
             {
                 var segment = Segments[i];
 
-                __builder.OpenElement(4, "li");
-                __builder.AddAttribute(5, "class", "breadcrumb-item text-primary " + (segment.IsLast ? "active" : "text-underline"));
-                __builder.AddAttribute(6, "aria-current", "page");
+                builder.OpenElement(4, "li");
+                builder.AddAttribute(5, "class", "breadcrumb-item text-primary " + (segment.IsLast ? "active" : "text-underline"));
+                builder.AddAttribute(6, "aria-current", "page");
 
                 // The last item and, once there are three or more items, the second one render as
                 // plain text rather than as links.
                 if (!segment.IsLast && !(Segments.Count > 2 && i == 1))
                 {
-                    __builder.OpenElement(7, "a");
-                    __builder.AddAttribute(8, "href", segment.Url);
-                    __builder.AddAttribute(9, "class", "text-primary");
-                    __builder.AddContent(10, segment.Title);
-                    __builder.CloseElement();
+                    builder.OpenElement(7, "a");
+                    builder.AddAttribute(8, "href", segment.Url);
+                    builder.AddAttribute(9, "class", "text-primary");
+                    builder.AddContent(10, segment.Title);
+                    builder.CloseElement();
                 }
                 else
                 {
-                    __builder.AddContent(11, segment.Title);
+                    builder.AddContent(11, segment.Title);
                 }
 
-                __builder.CloseElement();
+                builder.CloseElement();
             }
-            __builder.CloseElement();
+            builder.CloseElement();
 
 
-            __builder.AddMarkupContent(12, "\r\n    ");
-            __builder.OpenElement(13, "ol");
-            __builder.AddAttribute(14, "class", "breadcrumb p-0 m-0 text-uppercase fs-6 d-flex d-md-none");
+            builder.AddMarkupContent(12, "\r\n    ");
+            builder.OpenElement(13, "ol");
+            builder.AddAttribute(14, "class", "breadcrumb p-0 m-0 text-uppercase fs-6 d-flex d-md-none");
 
-            __builder.OpenElement(15, "li");
-            __builder.AddAttribute(16, "class", "breadcrumb-item text-primary active");
-            __builder.AddAttribute(17, "aria-current", "page");
+            builder.OpenElement(15, "li");
+            builder.AddAttribute(16, "class", "breadcrumb-item text-primary active");
+            builder.AddAttribute(17, "aria-current", "page");
             // Index 0 always exists because BuildBreadcrumbs adds the header item even for the
             // root path, and OnInitialized runs it before the first render.
-            __builder.AddContent(18, Segments[0].Title);
-            __builder.CloseElement();
+            builder.AddContent(18, Segments[0].Title);
+            builder.CloseElement();
 
-            __builder.CloseElement();
+            builder.CloseElement();
 
-            __builder.CloseElement();
+            builder.CloseElement();
         }
 
 
