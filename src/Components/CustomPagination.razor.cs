@@ -63,7 +63,7 @@ namespace com.seltenex.UI.Components
 
         private async Task SetActive(string page)
         {
-            CurrentPage = page.ToString();
+            CurrentPage = page;
             await ChangePage(int.Parse(CurrentPage));
         }
 

@@ -85,8 +85,7 @@ namespace com.seltenex.UI.Components
             // OnParametersSet does not overwrite the text being typed.
             _isInternalUpdate = true;
 
-            var properValue = GetProperValue(value, culture);
-            Value = properValue;
+            Value = GetProperValue(value, culture);
 
             await ValueChanged.InvokeAsync(Value);
             await OnInputChanged.InvokeAsync(Value);

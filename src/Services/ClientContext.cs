@@ -31,8 +31,7 @@ public sealed class ClientContext : IClientContext
             // becomes +02:00.
             ClientOffset = TimeSpan.FromMinutes(-offset);
 
-            var tz =  await js.InvokeAsync<string>("getTimezoneName");
-            TimeZoneId = tz;
+            TimeZoneId = await js.InvokeAsync<string>("getTimezoneName");
 
             // This is set only after both reads succeed. If either call throws, the next caller
             // retries.
